@@ -161,6 +161,8 @@ namespace PernEditor
            LayerExporters.Clear();
            ImageExporters.Clear();
            ResourceExporters.Clear();
+            // The editor's own plugins (the World Explorer, the creator) load like any other.
+            AddPlugin(Assembly.GetExecutingAssembly());
             FileInfo[] files = null;
             DirectoryInfo plugins = null;
             try

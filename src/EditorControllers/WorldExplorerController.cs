@@ -63,6 +63,7 @@ namespace PernEditor.EditorControllers
 			this.tvWorld.TabIndex = 0;
 			this.tvWorld.AfterLabelEdit += new NodeLabelEditEventHandler(tvWorld_AfterLabelEdit);
 			this.tvWorld.NodeMouseClick += new TreeNodeMouseClickEventHandler(tvWorld_NodeMouseClick);
+			this.tvWorld.MouseDown += new MouseEventHandler(tvWorld_MouseDown);
 			this.tvWorld.BeforeSelect += new TreeViewCancelEventHandler(tvWorld_BeforeSelect);
 			// 
 			// WorldExplorerController
@@ -427,6 +428,16 @@ namespace PernEditor.EditorControllers
 			// A TreeView does not select on right-click by itself. Selecting on every click makes
 			// the context menu and the SelectedNode-based handlers act on the clicked node.
 			tvWorld.SelectedNode = e.Node;
+		}
+
+		private void tvWorld_MouseDown(object sender, MouseEventArgs e)
+		{
+			// Mono opens the context menu before NodeMouseClick, so the node under the mouse is
+			// selected here first and its own menu is the one shown.
+			TreeNode node = tvWorld.GetNodeAt(e.Location);
+			if (node != null) {
+				tvWorld.SelectedNode = node;
+			}
 		}
 	}
 }

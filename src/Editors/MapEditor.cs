@@ -143,6 +143,9 @@ namespace PernEditor.Editors
             {
                 // Tabs were added in Layers order, so the layer index selects the matching tab.
                 this.tabcntLayers.SelectedIndex = this.map.Layers.IndexOf(this.map.ActiveLayer);
+                // Selecting the tab that is already selected raises no SelectedIndexChanged, so
+                // the selector is pointed at the active layer here as well.
+                this.selectorBox.Layer = this.map.ActiveLayer;
             }
 
             this.Refresh();
@@ -294,6 +297,7 @@ namespace PernEditor.Editors
             this.Controls.Add(this.selectorBox);
             this.DoubleBuffered = true;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.KeyPreview = true;
             this.Name = "MapEditor";
             this.TabText = "MapEditor";
             this.Text = "MapEditor";

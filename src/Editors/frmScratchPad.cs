@@ -31,7 +31,7 @@ namespace PernEditor.Editors
 				if (value != null) {
 					sbTileSelector.Brush = value;
 					if (sbTileSelector.Layer == null) {
-						sbTileSelector.Layer = new Layer("Custom Brush", value.BrushLayer.Width, value.BrushLayer.Height, value.BrushLayer.TileWidth, value.BrushLayer.TileWidth);
+						sbTileSelector.Layer = new Layer("Custom Brush", value.BrushLayer.Width, value.BrushLayer.Height, value.BrushLayer.TileWidth, value.BrushLayer.TileHeight);
 					}
 				}
 			}

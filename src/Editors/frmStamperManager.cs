@@ -86,6 +86,7 @@ namespace PernEditor.Editors
                 {
                     w = new StreamWriter(FileName);
                     w.Write(m_sourceTB.Text);
+                    w.Close();
 
                     //Refresh Plugins
                     PluginManager.RefreshPlugins();
