@@ -167,7 +167,7 @@ namespace PernEditor
             DirectoryInfo plugins = null;
             try
             {
-                plugins = new DirectoryInfo(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Plugins"));
+                plugins = new DirectoryInfo(Editor.GetPathFromRelative("Plugins"));
                 files = plugins.GetFiles("*.dll");
                 foreach (FileInfo file in files)
                 {

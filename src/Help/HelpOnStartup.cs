@@ -88,9 +88,9 @@ namespace PernEditor.Help
             // The checkbox starts from the saved configuration value.
             cbShowHelpOnStartup.Checked = Editor.Instance.Config.ShowHelpOnStartup;
 
-            // The help page is resolved relative to the executable's folder. FileMode.Open throws
-            // if the file is missing.
-            FileStream f = new FileStream(Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), helpFileName), FileMode.Open, FileAccess.Read);
+            // The help page is resolved relative to the application directory, the executable's
+            // folder. FileMode.Open throws if the file is missing.
+            FileStream f = new FileStream(Editor.GetPathFromRelative(helpFileName), FileMode.Open, FileAccess.Read);
             f.Seek(0, SeekOrigin.Begin);
             // The open stream is handed to the browser control to read.
             wbHelpFile.DocumentStream = f;
