@@ -261,6 +261,8 @@ namespace PernEditor.Editors
             this.miExport.Size = new System.Drawing.Size(152, 22);
             this.miExport.Text = "Export";
             this.miExport.Click += new System.EventHandler(this.miExport_Click);
+            this.TabPageContextMenuStrip = new System.Windows.Forms.ContextMenuStrip();
+            this.TabPageContextMenuStrip.Items.Add(this.miExport);
             // 
             // selectorBox
             // 
