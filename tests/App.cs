@@ -28,19 +28,23 @@ namespace PernEditor.Tests
         {
             get
             {
-                if (main == null)
-                {
-                    string dir = AppDomain.CurrentDomain.BaseDirectory;
-                    Directory.SetCurrentDirectory(dir);
-                    Editor.Instance.ApplicationDirectory = dir;
-                    Directory.CreateDirectory(Path.Combine(dir, "Plugins"));
-                    File.Copy(Path.Combine(dir, "TextMapPlugin.dll"), Path.Combine(dir, "Plugins", "TextMapPlugin.dll"), true);
-                    PluginManager.RefreshPlugins();
-                    main = new frmPernEdit(new string[0]);
-                    main.Show();
-                }
+                Start();
                 return main;
             }
+        }
+
+        public static void Start()
+        {
+            if (main != null)
+                return;
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            Directory.SetCurrentDirectory(dir);
+            Editor.Instance.ApplicationDirectory = dir;
+            Directory.CreateDirectory(Path.Combine(dir, "Plugins"));
+            File.Copy(Path.Combine(dir, "TextMapPlugin.dll"), Path.Combine(dir, "Plugins", "TextMapPlugin.dll"), true);
+            PluginManager.RefreshPlugins();
+            main = new frmPernEdit(new string[0]);
+            main.Show();
         }
 
         public static DockPanel DockPanel

@@ -17,7 +17,7 @@ namespace PernEditor.Tests
 
         public BrushTests()
         {
-            App.Main.ToString();
+            App.Start();
         }
 
         private static frmStamperManager Manager(string brush)

@@ -19,7 +19,7 @@ namespace PernEditor.Tests
 
         public MapEditingTests()
         {
-            App.Main.ToString();
+            App.Start();
             World.DefaultBrushStamper = PluginManager.BrushStampers.First(s => s.Name == "Default");
             map.AddLayer(new Layer("Ground", 8, 8, 16, 16));
             map.AddLayer(new Layer("Trees", 8, 8, 16, 16));

@@ -12,7 +12,7 @@ namespace PernEditor.Tests
     {
         public PanelTests()
         {
-            App.Main.ToString();
+            App.Start();
         }
 
         private static object Shown(Control panel)

@@ -14,7 +14,7 @@ namespace PernEditor.Tests
     {
         public PluginTests()
         {
-            App.Main.ToString();
+            App.Start();
             PluginManager.RefreshPlugins();
         }
 

@@ -18,7 +18,7 @@ namespace PernEditor.Tests
 
         public WorldExplorerTests()
         {
-            App.Main.ToString();
+            App.Start();
             world = new World("Isle");
             Editor.Instance.World = world;
         }
