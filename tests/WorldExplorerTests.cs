@@ -69,6 +69,21 @@ namespace PernEditor.Tests
         }
 
         [Fact]
+        public void AMenuItemThatRebuildsTheTreeBeforeTheRightButtonIsReleasedKeepsTheEditorRunning()
+        {
+            Rectangle maps = App.Node("Maps").Bounds;
+            App.Mouse(App.Tree, "Down", MouseButtons.Left, maps.X + 2, maps.Y + 2);
+            App.Mouse(App.Tree, "Up", MouseButtons.Left, maps.X + 2, maps.Y + 2);
+            Rectangle root = App.Node("Isle").Bounds;
+            App.Mouse(App.Tree, "Down", MouseButtons.Right, root.X + 2, root.Y + 2);
+
+            world.AddMap(new Map("Town"));
+            App.Mouse(App.Tree, "Up", MouseButtons.Right, root.X + 2, root.Y + 2);
+
+            Assert.Equal("Maps", App.Node("Town").Parent.Text);
+        }
+
+        [Fact]
         public void NewLayersAreSizedLikeTheActiveMapsLayers()
         {
             CreateWorld creator = new CreateWorld();

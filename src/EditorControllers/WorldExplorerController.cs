@@ -391,6 +391,12 @@ namespace PernEditor.EditorControllers
 
 		private void tvWorld_BeforeSelect(object sender, TreeViewCancelEventArgs e)
 		{
+			// Mono raises BeforeSelect with no node on the right button's release when the context
+			// menu's item has rebuilt the tree meanwhile; there is then nothing to select.
+			if (e.Node == null) {
+				e.Cancel = true;
+				return;
+			}
 			// Determine which node is selected, and change the context menu accordingly
 			object tag = e.Node.Tag;
 			if (tag == null)
