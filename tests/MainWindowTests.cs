@@ -23,6 +23,18 @@ namespace PernEditor.Tests
         }
 
         [Fact]
+        public void TheBrushStampManagerOpenedAloneShowsItsResultsBelowItsSource()
+        {
+            foreach (IDockContent document in App.DockPanel.Documents.ToArray())
+                document.DockHandler.Close();
+            ToolStripMenuItem view = (ToolStripMenuItem)App.Main.MainMenuStrip.Items[1];
+            view.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "Brush Stamp Manager").PerformClick();
+
+            frmStamperManager manager = App.DockPanel.Contents.OfType<frmStamperManager>().Single();
+            Assert.True(App.Find<Control>(manager, "m_sourceTB").Bottom <= App.Find<Control>(manager, "m_errorsTB").Top);
+        }
+
+        [Fact]
         public void ViewAndHelpEntriesOpenTheirWindows()
         {
             ToolStripMenuItem view = (ToolStripMenuItem)App.Main.MainMenuStrip.Items[1];
