@@ -77,6 +77,23 @@ namespace PernEditor
                 return -1;
             }
 
+            // The base strip closes a tab on the middle button's press. When that closes the pane's
+            // last window, the strip is gone before the release and Mono keeps the middle button
+            // down, so no menu item takes a click after it; the tab is closed on the release.
+            protected override void OnMouseDown(MouseEventArgs e)
+            {
+                if (e.Button != MouseButtons.Middle)
+                    base.OnMouseDown(e);
+            }
+
+            protected override void OnMouseUp(MouseEventArgs e)
+            {
+                base.OnMouseUp(e);
+                int index = HitTest(e.Location);
+                if (e.Button == MouseButtons.Middle && index != -1)
+                    TryCloseTab(index);
+            }
+
             public override GraphicsPath GetOutline(int index)
             {
                 GraphicsPath path = new GraphicsPath();
