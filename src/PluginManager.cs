@@ -171,8 +171,15 @@ namespace PernEditor
                 files = plugins.GetFiles("*.dll");
                 foreach (FileInfo file in files)
                 {
-                    Assembly ass = Assembly.LoadFile(file.FullName);
-                    AddPlugin(ass);
+                    try
+                    {
+                        Assembly ass = Assembly.LoadFile(file.FullName);
+                        AddPlugin(ass);
+                    }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show(String.Format("Errors found in {0}.  This plugin will not be loaded\n{1}", file.Name, ex.GetBaseException().Message));
+                    }
                     if (creators.Count < 1)
                     {
                         creator = new CreateWorld();
@@ -192,7 +199,14 @@ namespace PernEditor
                     System.CodeDom.Compiler.CompilerResults cr = CompileSource(project.FullName);
                     if (cr.Errors == null || (cr.Errors != null && cr.Errors.HasErrors == false))
                     {
-                        AddPlugin(cr.CompiledAssembly);
+                        try
+                        {
+                            AddPlugin(cr.CompiledAssembly);
+                        }
+                        catch (Exception ex)
+                        {
+                            MessageBox.Show(String.Format("Errors found in {0}.  This plugin will not be loaded\n{1}", project.Name, ex.GetBaseException().Message));
+                        }
                     }
                     else
                         MessageBox.Show(String.Format("Errors found in {0}.  This plugin will not be loaded", project.Name));

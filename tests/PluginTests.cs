@@ -55,6 +55,45 @@ namespace PernEditor.Tests
         }
 
         [Fact]
+        public void ABrokenPluginOrBrushIsReportedAndTheOthersStillLoad()
+        {
+            string dll = Editor.GetPathFromRelative(@"Plugins\Broken.dll");
+            string name = "Broken_" + System.Guid.NewGuid().ToString("N");
+            string folder = Editor.GetPathFromRelative(@"Brushes\" + name);
+            File.WriteAllText(dll, "not an assembly");
+            Directory.CreateDirectory(folder);
+            string source = string.Format(File.ReadAllText(Editor.GetPathFromRelative(@"Brushes\Base\Base.cst")), name, System.Guid.NewGuid());
+            File.WriteAllText(Path.Combine(folder, name + ".cs"), source.Replace("public PluginType Type", "public " + name + "() { throw new InvalidOperationException(); }\n        public PluginType Type"));
+            int reported = 0;
+            bool othersLoaded;
+            Timer closer = new Timer { Interval = 50 };
+            closer.Tick += delegate
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                {
+                    reported++;
+                    box.Close();
+                }
+            };
+            closer.Start();
+            try
+            {
+                PluginManager.RefreshPlugins();
+                othersLoaded = PluginManager.Importers.Any(p => p.Name == "Text Map") && PluginManager.BrushStampers.Any(s => s.Name == "Default");
+            }
+            finally
+            {
+                closer.Dispose();
+                File.Delete(dll);
+                Directory.Delete(folder, true);
+                PluginManager.RefreshPlugins();
+            }
+
+            Assert.Equal(2, reported);
+            Assert.True(othersLoaded);
+        }
+
+        [Fact]
         public void TheViewMenuStillShowsPluginWindowsAfterTheBrushesAreReloaded()
         {
             frmWorldExplorer explorer = App.DockPanel.Contents.OfType<frmWorldExplorer>().First();
