@@ -145,22 +145,28 @@ namespace PernEditor.Tests
         [Fact]
         public void EditTilesetStartsTheConfiguredProgramWithTheFile()
         {
-            TileSet set = App.TileSet("Stone");
-            world.AddTileset(set);
-            File.SetLastWriteTime(set.FileName, new DateTime(2000, 1, 1));
+            TileSet stone = App.TileSet("Stone");
+            string spaced = Path.Combine(Path.GetTempPath(), "sand tiles " + Guid.NewGuid() + ".png");
+            File.Copy(stone.FileName, spaced);
+            TileSet[] sets = { stone, new TileSet("Sand", spaced, 16, 16) };
             Editor.Instance.Config.TileEditApplication = "/usr/bin/touch";
             try
             {
-                Click("Stone", "Edit Tileset");
-                for (int i = 0; i < 50 && File.GetLastWriteTime(set.FileName).Year == 2000; i++)
-                    Thread.Sleep(100);
+                foreach (TileSet set in sets)
+                {
+                    world.AddTileset(set);
+                    File.SetLastWriteTime(set.FileName, new DateTime(2000, 1, 1));
+                    Click(set.Name, "Edit Tileset");
+                    for (int i = 0; i < 50 && File.GetLastWriteTime(set.FileName).Year == 2000; i++)
+                        Thread.Sleep(100);
+                }
             }
             finally
             {
                 Editor.Instance.Config.TileEditApplication = "";
             }
 
-            Assert.NotEqual(2000, File.GetLastWriteTime(set.FileName).Year);
+            Assert.All(sets, set => Assert.NotEqual(2000, File.GetLastWriteTime(set.FileName).Year));
         }
 
         [Fact]

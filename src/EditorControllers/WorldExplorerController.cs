@@ -42,6 +42,7 @@ namespace PernEditor.EditorControllers
 			{
 				components.Dispose();
 			}
+			Editor.OnNewWorld -= new EventHandler(Editor_OnNewWorld);
 			base.Dispose( disposing );
 		}
 
@@ -204,7 +205,7 @@ namespace PernEditor.EditorControllers
 				Editor.Instance.Config.TileEditApplication = dialog.FileName;
 			}
 
-			System.Diagnostics.Process.Start(Editor.Instance.Config.TileEditApplication, set.FileName);
+			System.Diagnostics.Process.Start(Editor.Instance.Config.TileEditApplication, "\"" + set.FileName + "\"");
 
 		}
 
