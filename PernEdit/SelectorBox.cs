@@ -188,6 +188,21 @@ namespace PernEdit
                 WatchLayers();
             Invalidate();
         }
+
+        protected override void Dispose(bool disposing)
+        {
+            // The map, its layers and the tile set outlive the box, so they are no longer watched.
+            if (disposing)
+            {
+                if (map != null)
+                    foreach (Layer mapLayer in map.Layers)
+                        Watch(mapLayer, null);
+                Watch(map, null);
+                Watch(layer, null);
+                Watch(tileSet, null);
+            }
+            base.Dispose(disposing);
+        }
         #endregion
 
         #region Painting

@@ -13,6 +13,12 @@ namespace PernEdit.CustomControl
             World.BrushChanged += new UpdateMap(World_BrushChanged);
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            World.BrushChanged -= new UpdateMap(World_BrushChanged);
+            base.Dispose(disposing);
+        }
+
         private void World_BrushChanged()
         {
             ShowItem(World.ActiveBrush);

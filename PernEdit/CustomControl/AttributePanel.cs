@@ -16,8 +16,7 @@ namespace PernEdit.CustomControl
         }
 
         /// <summary>
-        /// The World events that call this are never unsubscribed, so they can still fire after
-        /// the control is disposed.
+        /// The World handlers that call this are removed when the control is disposed.
         /// </summary>
         protected void ShowItem(object item)
         {

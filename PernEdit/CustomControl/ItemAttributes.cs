@@ -13,6 +13,12 @@ namespace PernEdit.CustomControl
             World.ActiveMapChanged += new UpdateMap(World_ActiveMapChanged);
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            World.ActiveMapChanged -= new UpdateMap(World_ActiveMapChanged);
+            base.Dispose(disposing);
+        }
+
         private void World_ActiveMapChanged()
         {
             ShowItem(World.ActiveMap);

@@ -71,11 +71,13 @@ namespace PernEditor.Creators
 				MessageBox.Show("Failed to open: " + FileName); return;
 			}
 			// The image must hold at least one tile: with 16x16 tiles, a 15x40 image is rejected.
-			if (tilesetImage.Width < TileWidth || tilesetImage.Height < TileHeight)
-			{
-				MessageBox.Show("Your bitmap must be at least as large as a single tile");
-				return;  
-			}
+			// It is disposed after the check, so the file is not kept locked.
+			using (tilesetImage)
+				if (tilesetImage.Width < TileWidth || tilesetImage.Height < TileHeight)
+				{
+					MessageBox.Show("Your bitmap must be at least as large as a single tile");
+					return;  
+				}
 			// OK tells the caller it may read the name, file and tile size properties.
 			DialogResult = DialogResult.OK;
 			Close();

@@ -108,8 +108,7 @@ namespace PernEditor.Editors
         }
         public void RefreshLists()
         {
-            // Map and layer events can still arrive after the editor is disposed. Rebuilding tabs
-            // then would touch disposed controls.
+            // Rebuilding tabs after the editor is disposed would touch disposed controls.
             if(IsDisposed)
                 return;
             // Clearing TabPages does not dispose the pages, so the old pages are disposed here
@@ -227,6 +226,11 @@ namespace PernEditor.Editors
                 {
                     components.Dispose();
                 }
+                // The map and its layers outlive a closed editor, so their handlers are removed.
+                map.Disposing -= new EventHandler(map_Disposing);
+                map.PropertyChanged -= new PropertyChangedEventHandler(map_PropertyChanged);
+                foreach (Layer layer in map.Layers)
+                    layer.PropertyChanged -= new PropertyChangedEventHandler(layer_PropertyChanged);
             }
             base.Dispose(disposing);
         }

@@ -6,6 +6,8 @@ namespace PernEditor.Editors {
             if (disposing && (components != null)) {
                 components.Dispose();
             }
+            PernEdit.WorldEntities.World.BrushChanged -= new PernEdit.WorldEntities.UpdateMap(World_BrushChanged);
+            PernEdit.WorldEntities.World.NewNamedBrush -= new PernEdit.WorldEntities.UpdateMap(World_NewNamedBrush);
             base.Dispose(disposing);
         }
 

@@ -15,8 +15,7 @@ namespace PernEditor.Editors {
         }
 
         /// <summary>
-        /// The World handlers are never unsubscribed, so they can still fire after this form is
-        /// disposed.
+        /// The World handlers are removed when this form is disposed.
         /// </summary>
         void World_NewNamedBrush() {
             if (IsDisposed) return;

@@ -89,8 +89,8 @@ namespace PernEditor.Help
             cbShowHelpOnStartup.Checked = Editor.Instance.Config.ShowHelpOnStartup;
 
             // The help page is resolved relative to the application directory, the executable's
-            // folder. FileMode.Open throws if the file is missing.
-            FileStream f = new FileStream(Editor.GetPathFromRelative(helpFileName), FileMode.Open, FileAccess.Read);
+            // folder. It is read whole, so no file stays open; ReadAllBytes throws if it is missing.
+            Stream f = new MemoryStream(File.ReadAllBytes(Editor.GetPathFromRelative(helpFileName)));
             f.Seek(0, SeekOrigin.Begin);
             // The open stream is handed to the browser control to read.
             wbHelpFile.DocumentStream = f;
