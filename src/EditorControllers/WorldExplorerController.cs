@@ -240,9 +240,9 @@ namespace PernEditor.EditorControllers
 			// editor.
 			if (tag.GetType() == typeof(Map)) {
 				World.ActiveMap = tag as Map;
-				PernEditor.Editors.MapEditor newMap = new PernEditor.Editors.MapEditor(tag as Map);
-				newMap.Show(Program.DockPanel);
-				newMap.Focus();
+				PernEditor.Editors.MapEditor mapEditor = new PernEditor.Editors.MapEditor(tag as Map);
+				mapEditor.Show(Program.DockPanel);
+				mapEditor.Focus();
 				
 			}
 			else if (tag.GetType() == typeof(TileSet)) {
@@ -352,19 +352,19 @@ namespace PernEditor.EditorControllers
 
 		private void ItemChanged(Map map)
 		{
-			foreach (TreeNode rootNodes in this.tvWorld.Nodes)
+			foreach (TreeNode rootNode in this.tvWorld.Nodes)
 			{
-				foreach (TreeNode subNodes in rootNodes.Nodes)
+				foreach (TreeNode groupNode in rootNode.Nodes)
 				{
 					// The map group is found by its label text, so changing "Maps" in RefreshTree
 					// breaks this lookup.
-					if (subNodes.Text == "Maps")
+					if (groupNode.Text == "Maps")
 					{
-						foreach (TreeNode maps in subNodes.Nodes)
+						foreach (TreeNode mapNode in groupNode.Nodes)
 						{
-							if (maps.Tag.GetType() == typeof(Map) && maps.Tag as Map == map)
+							if (mapNode.Tag.GetType() == typeof(Map) && mapNode.Tag as Map == map)
 							{
-								maps.Text = map.Name;
+								mapNode.Text = map.Name;
 							}
 						}
 					}
