@@ -298,8 +298,7 @@ namespace PernEditor
             cp.ReferencedAssemblies.Add("System.Windows.Forms.dll");
             cp.ReferencedAssemblies.Add("System.Drawing.dll");
             
-            DirectoryInfo plugins;
-            plugins = new DirectoryInfo(directory);
+            DirectoryInfo plugins = new DirectoryInfo(directory);
 
             List<string> files = new List<string>();
             FileInfo[] fi = plugins.GetFiles();
@@ -311,8 +310,7 @@ namespace PernEditor
                 }
             }
 
-            System.CodeDom.Compiler.CompilerResults cr = cscp.CompileAssemblyFromFile(cp, files.ToArray());
-            return cr;
+            return cscp.CompileAssemblyFromFile(cp, files.ToArray());
             
         }
 

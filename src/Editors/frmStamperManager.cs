@@ -126,8 +126,7 @@ namespace PernEditor.Editors
 
 
             //Compile the code.
-            System.CodeDom.Compiler.CompilerResults results;
-            results = compiler.CompileAssemblyFromSource(options, m_sourceTB.Text);
+            System.CodeDom.Compiler.CompilerResults results = compiler.CompileAssemblyFromSource(options, m_sourceTB.Text);
             
             //Test for Errors
             System.CodeDom.Compiler.CompilerErrorCollection errors = results.Errors;
