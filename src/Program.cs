@@ -29,8 +29,7 @@ namespace PernEditor
             // path is resolved so the directory is absolute.
             Editor.Instance.ApplicationDirectory = Path.GetDirectoryName(Path.GetFullPath(Application.ExecutablePath));
             PluginManager.RefreshPlugins();
-            frmPernEdit pernedit = new frmPernEdit(args);
-            Application.Run(pernedit);
+            Application.Run(new frmPernEdit(args));
         }
     }
 }

@@ -95,9 +95,7 @@ namespace PernEditor.Editors
 
         private void selectorBox_SelectionMade(object sender, EventArgs e)
         {
-            SelectorBox selector = (sender as SelectorBox);
-
-            World.ActiveBrush = selector.Brush;
+            World.ActiveBrush = (sender as SelectorBox).Brush;
 
         }
         #endregion
