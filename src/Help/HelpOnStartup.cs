@@ -91,7 +91,6 @@ namespace PernEditor.Help
             // The help page is resolved relative to the application directory, the executable's
             // folder. It is read whole, so no file stays open; ReadAllBytes throws if it is missing.
             Stream f = new MemoryStream(File.ReadAllBytes(Editor.GetPathFromRelative(helpFileName)));
-            f.Seek(0, SeekOrigin.Begin);
             // The open stream is handed to the browser control to read.
             wbHelpFile.DocumentStream = f;
             wbHelpFile.Dock = DockStyle.Fill;
